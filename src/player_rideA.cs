@@ -144,7 +144,7 @@ public class player_rideA : MonoBehaviour
         }
 
         // Any contact not tagged "Player" or matching this object's tag ends the player.
-        if (collision.gameObject.tag != "Player" && collision.gameObject.tag != tag)
+        else if (collision.gameObject.tag != "Player" && collision.gameObject.tag != tag)
         {
             end();
         }
