@@ -62,7 +62,17 @@ public class player_rideA : MonoBehaviour
     
     void Update()
     {
-        
+        if (player_name == 1)
+        {
+            if (Input.GetButtonDown("Jump") && !check)
+            {
+                end(); 
+            }
+        }
+        else if (Input.GetButtonDown("Jump_" + player_name) && !check)
+        {
+            end();
+        }
     }
 
     void FixedUpdate()
@@ -82,18 +92,6 @@ public class player_rideA : MonoBehaviour
         }
 
         to_Run();
-
-        if (player_name == 1)
-        {
-            if (Input.GetButtonDown("Jump") && !check)
-            {
-                end(); 
-            }
-        }
-        else if (Input.GetButtonDown("Jump_" + player_name) && !check)
-        {
-            end();
-        }
     }
     /// <summary>
     /// 横方向にplayerを動かす
