@@ -40,18 +40,18 @@ public class Gui_fail : MonoBehaviour {
 			// so jump alone picks the menu.
 			if (v>0 && h>=0) 
 			{
-				msgText2.text = "r".ToString();
-				msgText.text = string.Empty.ToString();
+				msgText2.text = "r";
+				msgText.text = string.Empty;
 				next = true;
 
 			}else if(v<0 && h>=0){
-				msgText.text = "r".ToString();
-				msgText2.text = string.Empty.ToString();
+				msgText.text = "r";
+				msgText2.text = string.Empty;
 				next = false;
 			}else if (Input.GetButtonDown("Jump")){
 				if(next){
 					int i = PlayerPrefs.GetInt("retry", 0);
-					PlayerPrefs.SetInt("retry", i+=1);
+					PlayerPrefs.SetInt("retry", i + 1);
 					SoundManager.Instance.PlaySE(2);
 					StartCoroutine("Sample");
 				}

@@ -38,24 +38,22 @@ public class gui_su : MonoBehaviour {
 			
 			if (v>0 && h>=0) 
 			{
-				msgText2.text = "r".ToString();
-				msgText.text = string.Empty.ToString();
+				msgText2.text = "r";
+				msgText.text = string.Empty;
 				next = true;
 			
 			}else if(v<0 && h>=0){
-				msgText.text = "r".ToString();
-				msgText2.text = string.Empty.ToString();
+				msgText.text = "r";
+				msgText2.text = string.Empty;
 				next = false;
 			}else if (Input.GetButtonDown("Jump")){
 				if(next){
 				
 					Debug.Log("next");
-					string message = Application.loadedLevelName;
 					// The scene name is read as a six-character prefix followed by the stage
 					// number: "Stage_3" gives 3, and Sample then loads "Stage_4". A name with no
 					// number after the prefix makes int.Parse throw.
-					string num = message.Substring(6);
-					i = int.Parse(num);
+					i = int.Parse(Application.loadedLevelName.Substring(6));
 					Debug.Log("stage_"+i);
 
 					SoundManager.Instance.PlaySE(2);

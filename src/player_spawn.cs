@@ -11,9 +11,9 @@ public class player_spawn : MonoBehaviour {
 		// with p 1 or 2 spawn.
 		if(num_on2 >= p)
 		{
-			GameObject o = Instantiate(pla, 
+			Instantiate(pla, 
                           this.gameObject.transform.position,
-                          this.gameObject.transform.rotation) as GameObject;
+                          this.gameObject.transform.rotation);
 		}
 	}
 	

@@ -11,9 +11,9 @@ public class rift_spawn : MonoBehaviour {
 		
 		
 		// Spawns one rift at once, then Update adds one every f seconds.
-		GameObject g = Instantiate(rift, 
+		Instantiate(rift, 
                          this.gameObject.transform.position,
-                         this.gameObject.transform.rotation) as GameObject;
+                         this.gameObject.transform.rotation);
 		
 	}
 	
@@ -23,9 +23,9 @@ public class rift_spawn : MonoBehaviour {
 		
 		if(timer >= f)
 		{
-			GameObject g = Instantiate(rift, 
+			Instantiate(rift, 
                        this.gameObject.transform.position,
-                        this.gameObject.transform.rotation) as GameObject;
+                        this.gameObject.transform.rotation);
 			// Resetting to zero drops the overshoot, so gaps run slightly past f. If f is 0 or
 			// less, a rift spawns every frame.
 			timer = 0;
