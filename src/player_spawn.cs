@@ -3,13 +3,13 @@ using UnityEngine;
 public class player_spawn : MonoBehaviour {
 	public GameObject pla;
 	public int p;//プレイヤー出現台数指定　中央から決める
-	int num_on2;
+	int vs;
 	// Use this for initialization
 	void Start () {
-		num_on2 = PlayerPrefs.GetInt("VS", 2);
+		vs = PlayerPrefs.GetInt("VS", 2);
 		// Spawns only if the chosen player count (default 2) is at least p. With VS=2, spawners
 		// with p 1 or 2 spawn.
-		if(num_on2 >= p)
+		if(vs >= p)
 		{
 			Instantiate(pla, 
                           this.gameObject.transform.position,

@@ -14,23 +14,23 @@ public class ride_Jump : MonoBehaviour
 
 	void Update()
 	{
-		float o;
+		float v;
 		if (player_name == 1)
 		{
-			o = Input.GetAxis("Vertical");
+			v = Input.GetAxis("Vertical");
 			Debug.Log("1p" + player_name);
 		}
 		else
 		{
 			// Players other than 1 read their own axis, e.g. Vertical_2.
-			o = Input.GetAxis("Vertical_" + player_name);
+			v = Input.GetAxis("Vertical_" + player_name);
 		}
 		// Here Ground true means airborne. Jumping stays blocked until a Ground-tagged collision
 		// clears it.
 		if (!Ground)
 			
 		{
-			if (o > 0.0f)
+			if (v > 0.0f)
 				
 			{
 				//ジャンプする処理
