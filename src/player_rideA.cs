@@ -214,7 +214,7 @@ public class player_rideA : MonoBehaviour
         {
             if(Fail!=null)
             {
-                Instantiate(Fail, new Vector3(0, 0, 0), Quaternion.identity);
+                Instantiate(Fail, Vector3.zero, Quaternion.identity);
             }
             
         }

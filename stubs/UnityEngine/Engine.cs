@@ -153,6 +153,8 @@ namespace UnityEngine {
 			this.z = z;
 		}
 
+		public static Vector3 zero => new Vector3(0, 0, 0);
+
 		public override string ToString () => $"({x:0.00}, {y:0.00}, {z:0.00})";
 	}
 
